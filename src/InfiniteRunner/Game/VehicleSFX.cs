@@ -76,6 +76,8 @@ namespace InfiniteRunner.Game
 			}
 			engineSrc.rolloffMode = AudioRolloffMode.Linear;
 			engineSrc.spatialBlend = 1f;
+			engineSrc.Play();
+			srcHorn = engineSrc;
 
             if (hasFlashingLights)
             {
@@ -89,6 +91,7 @@ namespace InfiniteRunner.Game
                 sirenSrc.rolloffMode = AudioRolloffMode.Linear;
                 sirenSrc.clip = CustomManager.me.sfxSiren;
                 sirenSrc.spatialBlend = 1f;
+                sirenSrc.Play();
             }
 		}
 
@@ -117,6 +120,11 @@ namespace InfiniteRunner.Game
 
 		void SoundHorn ()
 		{
+			if (isActivated && !hasHonked)
+			{
+				srcHorn.PlayOneShot(CustomManager.me.sfxHorn);
+				hasHonked = true;
+			}
         }
 
 	}

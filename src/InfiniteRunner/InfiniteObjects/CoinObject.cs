@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace InfiniteRunner.InfiniteObjects
+{
+	public class CoinObject : MonoBehaviour { }
+}
