@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 
 		/// <summary>
 		/// A destroyed component leaves its object; a destroyed object leaves the scene with its children.
@@ -114,6 +114,12 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 
 		public Transform transform { get { return gameObject.transform; } }
+
+		public override string name
+		{
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
 
 		public T GetComponent<T>()
 		{
