@@ -167,6 +167,8 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		public int value;
+
+		public override string ToString() { return value.ToString(); }
 	}
 
 	/// <summary>
