@@ -33,7 +33,6 @@ public static class Program
 
 	static void Run(string[] words)
 	{
-		string rest = string.Join(" ", words.Skip(3));
 		switch (words[0])
 		{
 			case "frame":
@@ -52,6 +51,7 @@ public static class Program
 				break;
 			case "set":
 				string[] typeAndMember = words[2].Split('.');
+				string rest = string.Join(" ", words.Skip(3));
 				object target = Find(words[1]).GetComponents<Component>().First(c => c.GetType().Name == typeAndMember[0]);
 				MemberInfo member = target.GetType().GetMember(typeAndMember[1]).First();
 				FieldInfo field = member as FieldInfo;
