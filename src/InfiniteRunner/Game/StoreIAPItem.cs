@@ -16,9 +16,9 @@ namespace InfiniteRunner.Game
         {
             // The description is used as a format string, with {0} replaced by the SKU price. A
             // brace that is not a valid placeholder throws FormatException.
-            int sp = CustomManager.GetSKUPrice(sku);
-            description = string.Format(description, sp);
-            coins.text = sp.ToString();
+            int price = CustomManager.GetSKUPrice(sku);
+            description = string.Format(description, price);
+            coins.text = price.ToString();
         }
 
         public void OnClick()
