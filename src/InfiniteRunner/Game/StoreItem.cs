@@ -28,10 +28,9 @@ namespace InfiniteRunner.Game
             if (cost > 0) coin.gameObject.SetActive(true); else coin.gameObject.SetActive(false);
 			
             // Set the sprite
-            UISpriteData s = icon.atlas.GetSprite(sprite);
             // If the atlas has no such sprite, the icon is hidden so the slot does not keep the
             // previous item's picture.
-            if (s != null)
+            if (icon.atlas.GetSprite(sprite) != null)
             {
                 icon.spriteName = sprite;
                 icon.gameObject.SetActive(true);
@@ -73,8 +72,7 @@ namespace InfiniteRunner.Game
             if (cost > 0) coin.gameObject.SetActive(true); else coin.gameObject.SetActive(false);
 
             // Set the sprite
-            UISpriteData s = icon.atlas.GetSprite(sprite);
-            if (s != null)
+            if (icon.atlas.GetSprite(sprite) != null)
             {
                 icon.spriteName = sprite;
                 icon.gameObject.SetActive(true);
