@@ -27,7 +27,7 @@ namespace InfiniteRunner.InfiniteObjects
                 Destroy(coin);
             }
 
-            else if (randomIndex < (value = value + 1f))
+            else if (randomIndex < ++value)
             {
                 power.powerUpType = PowerUpTypes.DoubleCoin;
 				filter.mesh = CustomManager.me.meshPickupCoinMultiplier;
@@ -36,7 +36,7 @@ namespace InfiniteRunner.InfiniteObjects
                 Destroy(coin);
             }
 
-            else if (randomIndex < (value = value + 1f))
+            else if (randomIndex < ++value)
             {
                 power.powerUpType = PowerUpTypes.Invincibility;
 				filter.mesh = CustomManager.me.meshPickupInvulnerability;
@@ -45,7 +45,7 @@ namespace InfiniteRunner.InfiniteObjects
                 Destroy(coin);
             }
 
-            else if (randomIndex < (value = value + 1f))
+            else if (randomIndex < ++value)
             {
                 power.powerUpType = PowerUpTypes.SpeedIncrease;
 				filter.mesh = CustomManager.me.meshPickupSpeedBoost;
